@@ -245,15 +245,15 @@ public class AdsController : MonoBehaviour
 		
 		//fall back to the backup ads when the download takes too long
 		float elapsedTime = 0.0f;
-		// Once 10 seconds are reached, the backup plan is applied and the loop exits.
+		// Once 10 seconds are reached, the backup plan is applied and the download is left unread.
 		while (!www.isDone)
 		{
 			elapsedTime += Time.deltaTime;	
 			if(elapsedTime >= 10.0f){	
 				SetBackupAds();
-				break;
+				yield break;
 			}
-			yield return www;
+			yield return null;
 		}
 
 		jsonString = www.text;
@@ -445,6 +445,22 @@ public class AdsController : MonoBehaviour
 		
 		become_active.SetAd("admob", 2, 0);
 		become_active.SortAds();
+		
+		game_over.SetAd("admob", 2, 0);
+		game_over.SortAds();
+		
+		//banners
+		main_menu_banner.SetAd("admob", 2, 0);
+		main_menu_banner.SortAds();
+		
+		pause_menu_banner.SetAd("admob", 2, 0);
+		pause_menu_banner.SortAds();
+		
+		become_active_banner.SetAd("admob", 2, 0);
+		become_active_banner.SortAds();
+		
+		game_over_banner.SetAd("admob", 2, 0);
+		game_over_banner.SortAds();
 		
 		//video
 		videoPlacement.SetAd("chartboost",2,0);

@@ -39,7 +39,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Runs this behaviour's method of that name at once up to its first yield, then once each frame
-		/// until it ends, whatever it yields.
+		/// until it ends. One that yields a WWW waits until its download is done, as in Unity.
 		/// </summary>
 		public void StartCoroutine(string methodName){
 			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -56,6 +56,10 @@ namespace UnityEngine
 		public static void RunFrame(float deltaTime){
 			Time.deltaTime = deltaTime;
 			foreach (IEnumerator routine in coroutines.ToArray()){
+				WWW download = routine.Current as WWW;
+				if (download != null && !download.isDone){
+					continue;
+				}
 				if (!Step(routine)){
 					coroutines.Remove(routine);
 				}

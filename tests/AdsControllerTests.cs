@@ -47,9 +47,9 @@ public class AdsControllerTests : IDisposable
 
 	/// <summary>
 	/// Starts AdsController with a server that gives status and answer, or never answers when status
-	/// is 0, and plays frames of the given length until scene 1 loads.
+	/// is 0, and plays frames of the given length until scene 1 loads. Returns what the start printed.
 	/// </summary>
-	private void Start(int status, string answer, float frame){
+	private string Start(int status, string answer, float frame){
 		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 		free.Start();
 		int port = ((IPEndPoint)free.LocalEndpoint).Port;
@@ -71,7 +71,7 @@ public class AdsControllerTests : IDisposable
 			MonoBehaviour.RunFrame(frame);
 		}
 		Assert.Equal(1, Application.loadedLevel);
-		output.GetStringBuilder().Clear();
+		return Shown();
 	}
 
 	private string Shown(){
@@ -99,11 +99,11 @@ public class AdsControllerTests : IDisposable
 	[InlineData(404, 0.01f)]
 	[InlineData(0, 5f)]
 	public void StartWithoutPlanAppliesBackup(int status, float frame){
-		Start(status, plan, frame);
+		Assert.DoesNotContain("Exception", Start(status, plan, frame));
 		Assert.Equal("admob", AdsController.main_menu.GetAd());
 		Assert.Equal("admob", AdsController.pause_menu.GetAd());
 		Assert.Equal("admob", AdsController.become_active.GetAd());
-		Assert.Equal(string.Empty, AdsController.game_over.GetAd());
+		Assert.Equal("admob", AdsController.game_over.GetAd());
 		Assert.True(AdsController.instance.ShowVideo());
 		Assert.Contains("chartboost: shows a video", Shown());
 	}
