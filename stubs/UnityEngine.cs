@@ -50,7 +50,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: sets Time.deltaTime and resumes every running coroutine once. Those started during
+		/// One frame: sets Time.deltaTime and resumes once every running coroutine not waiting on a WWW. Those started during
 		/// this frame wait for the next.
 		/// </summary>
 		public static void RunFrame(float deltaTime){
