@@ -393,8 +393,8 @@ public class AdsController : MonoBehaviour
 			
 			for(int i = 0; i < obj.list.Count; i++)
 			{
-				string key = (string)obj.keys[i];
-				JSONObject j = (JSONObject)obj.list[i];
+				string key = obj.keys[i];
+				JSONObject j = obj.list[i];
 				Debug.Log(key);
 				accessData(j);
 			}
